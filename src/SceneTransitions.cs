@@ -84,11 +84,11 @@ public class SceneTransitions : MonoBehaviour {
         stageEnded = false;
         int index = SceneManager.GetActiveScene().buildIndex;
 
-        if (index >= 6) //if Thx4P scene is next scene
+        if (index == 6) //if Thx4P scene is next scene
         {
             SceneManager.LoadScene("Thx4P");
         }
-        if (index >= 7) //if scene to be loaded is returning to main menu
+        else if (index >= 7) //if scene to be loaded is returning to main menu
         {
             SceneManager.LoadScene(0);
         }

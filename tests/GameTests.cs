@@ -175,10 +175,12 @@ public class GameTests
     [InlineData(7, 0)]
     public void StageFinishedLoadsTheNextSceneThenThx4PThenTheMenu(int index, int next)
     {
-        Engine.Boot(Scenes.BuildList, Scenes.Build);
+        int loads = 0;
+        Engine.Boot(Scenes.BuildList, s => loads++);
         SceneManager.LoadScene(index);
         new GameObject().AddComponent<SceneTransitions>().StageFinished();
         Assert.Equal(next, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(3, loads);
     }
 
     [Fact]
