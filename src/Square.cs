@@ -26,9 +26,9 @@ public class Square : MonoBehaviour {
                     {
                         // Half widths of player and square, so the player sits just touching the
                         // right edge.
-                        float vA = col.gameObject.GetComponent<Renderer>().bounds.size.x / 2;
-                        float vC = this.GetComponent<Renderer>().bounds.size.x / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x + vA + vC, transform.position.y);
+                        float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.x / 2;
+                        float thisHalf = this.GetComponent<Renderer>().bounds.size.x / 2;
+                        Vector2 upPosition = new Vector2(transform.position.x + playerHalf + thisHalf, transform.position.y);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // Tri launches along its local up, so -90 degrees sends the next shot to
@@ -41,9 +41,9 @@ public class Square : MonoBehaviour {
                 case 2: //down
                     {
                         // Half heights place the player just below the square.
-                        float vA = col.gameObject.GetComponent<Renderer>().bounds.size.y / 2;
-                        float vC = this.GetComponent<Renderer>().bounds.size.y / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x, transform.position.y - vA - vC);
+                        float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.y / 2;
+                        float thisHalf = this.GetComponent<Renderer>().bounds.size.y / 2;
+                        Vector2 upPosition = new Vector2(transform.position.x, transform.position.y - playerHalf - thisHalf);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // A 180 degree turn makes the next launch go downward.
@@ -55,9 +55,9 @@ public class Square : MonoBehaviour {
                 case 3: //left
                     {
                         // Half widths place the player just touching the left edge.
-                        float vA = col.gameObject.GetComponent<Renderer>().bounds.size.x / 2;
-                        float vC = this.GetComponent<Renderer>().bounds.size.x / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x - vA - vC, transform.position.y);
+                        float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.x / 2;
+                        float thisHalf = this.GetComponent<Renderer>().bounds.size.x / 2;
+                        Vector2 upPosition = new Vector2(transform.position.x - playerHalf - thisHalf, transform.position.y);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // 90 degrees makes the next launch go to the left.
@@ -69,9 +69,9 @@ public class Square : MonoBehaviour {
                 default: //up
                     {
                         // Half heights place the player just above the square.
-                        float vA = col.gameObject.GetComponent<Renderer>().bounds.size.y / 2;
-                        float vC = this.GetComponent<Renderer>().bounds.size.y / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x, transform.position.y + vA + vC);
+                        float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.y / 2;
+                        float thisHalf = this.GetComponent<Renderer>().bounds.size.y / 2;
+                        Vector2 upPosition = new Vector2(transform.position.x, transform.position.y + playerHalf + thisHalf);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // Zero rotation keeps the launch pointing straight up.
