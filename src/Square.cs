@@ -28,13 +28,13 @@ public class Square : MonoBehaviour {
                         // right edge.
                         float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.x / 2;
                         float thisHalf = this.GetComponent<Renderer>().bounds.size.x / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x + playerHalf + thisHalf, transform.position.y);
+                        Vector2 playerPos = new Vector2(transform.position.x + playerHalf + thisHalf, transform.position.y);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // Tri launches along its local up, so -90 degrees sends the next shot to
                         // the right.
                         playerTri.localEulerAngles = Vector3.forward * -90;
-                        playerTri.position = upPosition;
+                        playerTri.position = playerPos;
                         break;
                     }
 
@@ -43,12 +43,12 @@ public class Square : MonoBehaviour {
                         // Half heights place the player just below the square.
                         float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.y / 2;
                         float thisHalf = this.GetComponent<Renderer>().bounds.size.y / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x, transform.position.y - playerHalf - thisHalf);
+                        Vector2 playerPos = new Vector2(transform.position.x, transform.position.y - playerHalf - thisHalf);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // A 180 degree turn makes the next launch go downward.
                         playerTri.localEulerAngles = Vector3.forward * 180;
-                        playerTri.position = upPosition;
+                        playerTri.position = playerPos;
                         break;
                     }
 
@@ -57,12 +57,12 @@ public class Square : MonoBehaviour {
                         // Half widths place the player just touching the left edge.
                         float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.x / 2;
                         float thisHalf = this.GetComponent<Renderer>().bounds.size.x / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x - playerHalf - thisHalf, transform.position.y);
+                        Vector2 playerPos = new Vector2(transform.position.x - playerHalf - thisHalf, transform.position.y);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // 90 degrees makes the next launch go to the left.
                         playerTri.localEulerAngles = Vector3.forward * 90;
-                        playerTri.position = upPosition;
+                        playerTri.position = playerPos;
                         break;
                     }
 
@@ -71,12 +71,12 @@ public class Square : MonoBehaviour {
                         // Half heights place the player just above the square.
                         float playerHalf = col.gameObject.GetComponent<Renderer>().bounds.size.y / 2;
                         float thisHalf = this.GetComponent<Renderer>().bounds.size.y / 2;
-                        Vector2 upPosition = new Vector2(transform.position.x, transform.position.y + playerHalf + thisHalf);
+                        Vector2 playerPos = new Vector2(transform.position.x, transform.position.y + playerHalf + thisHalf);
 
                         playerTri.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
                         // Zero rotation keeps the launch pointing straight up.
                         playerTri.localEulerAngles = Vector3.zero;
-                        playerTri.position = upPosition;
+                        playerTri.position = playerPos;
                         break;
                     }
 
